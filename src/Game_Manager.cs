@@ -128,7 +128,7 @@ public class Game_Manager : MonoBehaviour {
                 BufferSlot += 1;     
             }
         }
-        else
+        else if (GameWon == false)
         {
             print("LOSER");
             GameLost = true;

@@ -112,6 +112,8 @@ public class JobTests
         {
             Click(rune);
         }
+        // A wrong press while the win fades out changes nothing.
+        Click(Other(runes[2]));
         Run(0.625f);
         Assert.Equal("Level1", Scene);
         Engine.Frame(Frame);
