@@ -92,21 +92,22 @@ public class Game_Manager_Endless : MonoBehaviour {
 
     public void ButtonPress(string ButtonInput)
     {
-        if (Notes[BufferSlot] == ButtonInput[0])
+        if ((Notes[BufferSlot] == ButtonInput[0]) && (GameLost == false))
         {
-            // GameWon guards against restarting the fade timer on repeated presses.
+            // GameWon and GameLost keep presses after the deciding one from restarting the fade timer
+            // or moving the score.
             if ((BufferSlot == NoteCount - 1) && (GameWon == false))
             {
                 print("WINNER");
                 GameWon = true;
                 FadeOutTime = Time.fixedTime;
             }
-            else
+            else if (GameWon == false)
             {
                 BufferSlot += 1;
             }
         }
-        else if (GameLost == false)
+        else if ((GameLost == false) && (GameWon == false))
         {
             print("LOSER");
             GameLost = true;
@@ -196,8 +197,9 @@ public class Game_Manager_Endless : MonoBehaviour {
 
         if (GameWon && (Time.fixedTime >= FadeOutTime + FadeOutDelay))
         {
-            // Score is the count of correct runes, BufferSlot, both on win and on loss.
-            UpdateHighScore(BufferSlot);
+            // Score is the count of correct runes: BufferSlot on a loss, one more on a win, as the winning
+            // press does not advance it.
+            UpdateHighScore(BufferSlot + 1);
             SceneManager.LoadScene(NextLevel);
         }
 

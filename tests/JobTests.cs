@@ -165,9 +165,13 @@ public class JobTests
     [Fact]
     public void EndlessHundredthRightPressLoadsNextLevel()
     {
-        Click(PlayEndless(99));
+        string last = PlayEndless(99);
+        Click(last);
+        // A wrong press while the win fades out neither loses nor records the score twice.
+        Click(Other(last));
         Run(0.75f);
         Assert.Equal("GameWin", Scene);
+        Assert.Equal(0, PlayerPrefs.GetInt("Score2"));
     }
 
     [Fact]
