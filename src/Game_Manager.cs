@@ -56,9 +56,9 @@ public class Game_Manager : MonoBehaviour {
         // slots.
         GenerateSequence();
 
-        for(int test = 0; test < NoteCount; test++)
+        for(int i = 0; i < NoteCount; i++)
         {
-            print(test + " " + Notes[test]);
+            print(i + " " + Notes[i]);
         }
 
         CurrentRuneImage = RunePositions[0].GetComponent<Image>();

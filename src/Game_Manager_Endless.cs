@@ -83,9 +83,9 @@ public class Game_Manager_Endless : MonoBehaviour {
         // Index of the last filled note; each shown rune adds one after it.
         FilledSlots = 3;
 
-        for (int test = 0; test < 4; test++)
+        for (int i = 0; i < 4; i++)
         {
-            print(test + " " + Notes[test]);
+            print(i + " " + Notes[i]);
         }
         
     }
