@@ -6,15 +6,15 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// One test for each job in ../shared/jobs.md, then the rules they rest on, through the player's own
+/// One test for each thing the game does, then the rules they rest on, through the player's own
 /// scenes and the stand-in's frame with fixed frame lengths. The engine's state is static, so the tests
 /// stay in this one class, which xunit does not run in parallel.
 /// </summary>
-public class JobTests
+public class GameTests
 {
     const float Frame = 0.125f;
 
-    public JobTests()
+    public GameTests()
     {
         PlayerPrefs.DeleteAll();
         Engine.BuildScene = Scenes.Build;
